@@ -145,6 +145,8 @@ namespace YdWordAddIn
             this.LangCnToKoButton = this.Factory.CreateRibbonToggleButton();
             this.TransGroup = this.Factory.CreateRibbonGroup();
             this.TranslateButton = this.Factory.CreateRibbonButton();
+            this.ReloadWebFront = this.Factory.CreateRibbonButton();
+            this.DebugCheckBox = this.Factory.CreateRibbonCheckBox();
             this.YdEntryTable = this.Factory.CreateRibbonTab();
             this.EntryGroup = this.Factory.CreateRibbonGroup();
             this.YdEntryButton = this.Factory.CreateRibbonButton();
@@ -267,6 +269,8 @@ namespace YdWordAddIn
             // TransGroup
             // 
             this.TransGroup.Items.Add(this.TranslateButton);
+            this.TransGroup.Items.Add(this.ReloadWebFront);
+            this.TransGroup.Items.Add(this.DebugCheckBox);
             this.TransGroup.Label = "翻译";
             this.TransGroup.Name = "TransGroup";
             // 
@@ -278,6 +282,20 @@ namespace YdWordAddIn
             this.TranslateButton.Name = "TranslateButton";
             this.TranslateButton.ShowImage = true;
             this.TranslateButton.Click += new RibbonControlEventHandler(this.TranslateButton_Click);
+            // 
+            // ReloadWebFront
+            // 
+            this.ReloadWebFront.Image = global::YdWordAddIn.Properties.Resources.reload;
+            this.ReloadWebFront.Label = "重新加载";
+            this.ReloadWebFront.Name = "ReloadWebFront";
+            this.ReloadWebFront.ShowImage = true;
+            this.ReloadWebFront.Click += new RibbonControlEventHandler(this.ReloadWebFront_Click);
+            // 
+            // DebugCheckBox
+            // 
+            this.DebugCheckBox.Label = "调试";
+            this.DebugCheckBox.Name = "DebugCheckBox";
+            this.DebugCheckBox.Click += new RibbonControlEventHandler(this.DebugCheckBox_Click);
             // 
             // YdEntryTable
             // 
@@ -1359,6 +1377,11 @@ namespace YdWordAddIn
 
 namespace YdWordAddIn
 {
+    using Microsoft.Office.Tools;
+    using Microsoft.Office.Tools.Ribbon;
+    using System.Collections.Generic;
+    using YoudaoQuery;
+
     partial class YdWordRibbonBar
     {
         #region Variables
@@ -1379,6 +1402,33 @@ namespace YdWordAddIn
         private RibbonTab YdEntryTable;
         private RibbonGroup EntryGroup;
         private RibbonButton YdEntryButton;
+        private RibbonButton ReloadWebFront;
+        private RibbonCheckBox DebugCheckBox;
+
+        private HttpQueryEngine m_QueryEngine = new HttpQueryEngine();
+        private YdPay m_pay = new YdPay();
+        private YdProgress m_progress = new YdProgress();
+        private YdWordPane m_wordPane;
+        private CustomTaskPane m_translateResultPane;
+        private List<CustomTaskPane> taskPanes = new List<CustomTaskPane>();
+        private string m_strDocKey;
+        private string m_strCurFilePath;
+        private int m_iUploadErrorCode;
+        private int m_iCharCount;
+        private int m_iParsePageCount;
+        private bool m_bPayed;
+        private bool m_bPayWinClosed;
+        private bool m_bEnableDebug;
+        private int m_curWindowWidth;
+        // Letters that French has beyond ASCII; GetDocumentLang counts them as French.
+        private string g_frenchChar = "àâæçéèêëîïôœùûüÿÀÂÆÇÉÈÊËÎÏÔŒÙÛÜŸ";
         #endregion
+
+        private void BindEvent()
+        {
+            Globals.YdWordAddIn.Application.DocumentOpen += OnOpenDocument;
+            Globals.YdWordAddIn.Application.NewDocument += OnOpenDocument;
+            Globals.YdWordAddIn.Application.DocumentBeforeClose += OnBeforeCloseDocument;
+        }
     }
 }

@@ -12,5 +12,17 @@ namespace YdWordAddIn.Properties {
                 return defaultInstance;
             }
         }
+        
+        /// <summary>
+        ///   The translation service's address; the default is the service stand-in on this machine.
+        /// </summary>
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8790/")]
+        public string ServiceUrl {
+            get {
+                return ((string)(this["ServiceUrl"]));
+            }
+        }
     }
 }
