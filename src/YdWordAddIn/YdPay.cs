@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Threading;
-using System.Windows.Forms;
 
 namespace YdWordAddIn
 {
@@ -10,7 +9,7 @@ namespace YdWordAddIn
     /// The pay window: the service's QR code, the document's name and its price. The ribbon reads
     /// PayWinClosed under Lock's reader lock; closing the window sets it under the writer lock.
     /// </summary>
-    public partial class YdPay : Form
+    public partial class YdPay : YdDialog
     {
         public YdPay()
         {

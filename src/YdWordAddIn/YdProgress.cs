@@ -1,12 +1,11 @@
 using System;
-using System.Windows.Forms;
 
 namespace YdWordAddIn
 {
     /// <summary>
     /// Shows the upload, result and export progress, with a button that cancels the request.
     /// </summary>
-    public partial class YdProgress : Form
+    public partial class YdProgress : YdDialog
     {
         public YdProgress()
         {

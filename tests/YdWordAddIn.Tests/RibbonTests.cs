@@ -23,8 +23,8 @@ namespace YdWordAddIn.Tests
         [Fact]
         public void EntryButtonActivatesTheAddInTab()
         {
-            DocumentWindow window = m_session.FirstWindow;
-            m_session.Ui(() => window.RibbonTabs.SelectedTab = window.RibbonTabs.TabPages["TabHome"]);
+            DocumentWindow window = m_session.Open(m_session.MakeDocx("entry.docx", "今天天气很好。"));
+            Assert.Equal("TabHome", m_session.Ui(() => window.RibbonTabs.SelectedTab.Name));
             m_session.Click(window, "YdEntryButton");
             m_session.WaitFor(() => window.RibbonTabs.SelectedTab.Name == "YdWordBar", "the add-in's tab");
         }

@@ -63,6 +63,11 @@ namespace YdWordAddIn.Tests
             return (T)m_ui.Invoke(func);
         }
 
+        public void Ui(Action action)
+        {
+            m_ui.Invoke(action);
+        }
+
         public void Post(Action action)
         {
             m_ui.BeginInvoke(action);
@@ -86,13 +91,17 @@ namespace YdWordAddIn.Tests
 
         public string MakeDocx(string name, params string[] paragraphs)
         {
+            return MakeDocxFromBody(name, string.Concat(paragraphs.Select(p => "<w:p><w:r><w:t>" + SecurityElement.Escape(p) + "</w:t></w:r></w:p>")));
+        }
+
+        public string MakeDocxFromBody(string name, string body)
+        {
             string path = Path.Combine(Dir, name);
             using (ZipArchive zip = ZipFile.Open(path, ZipArchiveMode.Create))
             using (StreamWriter writer = new StreamWriter(zip.CreateEntry("word/document.xml").Open()))
             {
                 writer.Write("<w:document xmlns:w=\"http://schemas.openxmlformats.org/wordprocessingml/2006/main\"><w:body>"
-                    + string.Concat(paragraphs.Select(p => "<w:p><w:r><w:t>" + SecurityElement.Escape(p) + "</w:t></w:r></w:p>"))
-                    + "</w:body></w:document>");
+                             + body + "</w:body></w:document>");
             }
             return path;
         }
@@ -139,16 +148,12 @@ namespace YdWordAddIn.Tests
         }
 
         /// <summary>
-        /// Waits for a toast, closes it, and returns its message.
+        /// Waits for a toast with that message.
         /// </summary>
-        public string Toast()
+        public void WaitForToast(string message)
         {
-            Form toast = WaitForForm("YdToast");
-            return Ui(() =>
-            {
-                toast.Close();
-                return toast.Controls.Find("YdToastMessage", true)[0].Text;
-            });
+            WaitFor(() => Application.OpenForms.OfType<YdToast>().Any(t => t.Visible && t.Controls.Find("YdToastMessage", true)[0].Text == message),
+                    "the toast " + message);
         }
 
         /// <summary>
