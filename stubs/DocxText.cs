@@ -9,7 +9,7 @@ using System.Xml.Linq;
 
 namespace WordHost
 {
-    public static class DocxText
+    internal static class DocxText
     {
         public static readonly XNamespace W = "http://schemas.openxmlformats.org/wordprocessingml/2006/main";
 

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.Office.Tools;
 using WordHost;
 using Xunit;
 
@@ -44,6 +46,20 @@ namespace YdWordAddIn.Tests
             m_session.WaitFor(() => split.Text == "自动识别\n", "自动识别 on the split button");
             Assert.Equal(new[] { "LangAutoButton" }, m_session.Ui(() =>
                 split.DropDownItems.Cast<ToolStripMenuItem>().Where(i => i.Checked).Select(i => i.Name).ToArray()));
+        }
+
+        [Fact]
+        public void DocumentEventsTrackTheWindowWidthAndClosingADocumentRemovesItsPane()
+        {
+            DocumentWindow window = m_session.Open(m_session.MakeDocx("events.docx", "今天天气很好。"));
+            m_session.Ui(() => window.Width = 900);
+            Assert.Equal(900, m_session.Ui(() => WordSession.Field<int>(WordSession.Ribbon, "m_curWindowWidth")));
+
+            m_session.Click(window, "TranslateButton");
+            CustomTaskPane pane = m_session.WaitFor(() => window.Enabled ? WordSession.Field<CustomTaskPane>(WordSession.Ribbon, "m_translateResultPane") : null, "the pane");
+            m_session.WaitFor(() => pane.Visible && window.Enabled, "the result");
+            m_session.Ui(() => window.Close());
+            Assert.DoesNotContain(pane, m_session.Ui(() => WordSession.Field<List<CustomTaskPane>>(WordSession.Ribbon, "taskPanes").ToArray()));
         }
     }
 }
