@@ -124,6 +124,7 @@ namespace YdWordAddIn
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "YdPay";
+            this.TopMost = true;
             ((System.ComponentModel.ISupportInitialize)(this.QRImage)).EndInit();
             this.ResumeLayout(false);
 

@@ -78,6 +78,7 @@ namespace YdWordAddIn
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "YdProgress";
+            this.TopMost = true;
             this.ResumeLayout(false);
 
         }

@@ -190,6 +190,12 @@ namespace WordHost
             DocumentText.BringToFront();
         }
 
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            DocumentText.Select(0, 0);
+        }
+
         protected override void OnResize(EventArgs e)
         {
             base.OnResize(e);
@@ -208,7 +214,7 @@ namespace WordHost
                 page = new TabPage(tab.Label) { Name = tab.Name };
                 RibbonTabs.TabPages.Add(page);
             }
-            ToolStrip strip = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, ImageScalingSize = new Size(32, 32) };
+            ToolStrip strip = new ToolStrip { Dock = DockStyle.Top, AutoSize = false, Height = 84, GripStyle = ToolStripGripStyle.Hidden, ImageScalingSize = new Size(32, 32) };
             foreach (RibbonGroup group in tab.Groups)
             {
                 strip.Items.AddRange(group.Items.Select(c => CreateItem(c, false)).ToArray());
