@@ -97,8 +97,7 @@ namespace YdWordAddIn.Tests
                     else
                         ((Button)box.Controls.Find(answer.Item1, true).Single()).PerformClick();
                 });
-                m_session.WaitFor(() => !box.Visible && window.Enabled, "the message box answered");
-                Assert.Equal(answer.Item2, box.DialogResult);
+                m_session.WaitFor(() => !box.Visible && box.DialogResult == answer.Item2 && window.Enabled, "the answer " + answer.Item2);
                 Assert.Contains(pane, m_session.Ui(() => WordSession.Field<List<CustomTaskPane>>(WordSession.Ribbon, "taskPanes").ToArray()));
             }
         }
