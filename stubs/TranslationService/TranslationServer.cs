@@ -96,8 +96,9 @@ namespace TranslationService
             string key = request.QueryString["key"] ?? "";
             UploadedDocument document;
             m_documents.TryGetValue(key, out document);
+            string endpoint = request.Url.AbsolutePath.Trim('/');
             byte[] answer;
-            switch (request.Url.AbsolutePath.Trim('/'))
+            switch (endpoint)
             {
                 case "upload":
                     answer = Upload(request);
@@ -115,7 +116,7 @@ namespace TranslationService
                 case "paystatus":
                 case "qrcode":
                 case "export":
-                    answer = document == null ? Json(new { errorcode = 107 }) : Answer(request, document);
+                    answer = document == null ? Json(new { errorcode = 107 }) : Answer(endpoint, request, document);
                     break;
                 default:
                     context.Response.StatusCode = 404;
@@ -134,12 +135,13 @@ namespace TranslationService
         {
             MemoryStream body = new MemoryStream();
             request.InputStream.CopyTo(body);
-            List<string> paragraphs = DocxText.ReadParagraphs(body.ToArray());
+            byte[] docx = body.ToArray();
+            List<string> paragraphs = DocxText.ReadParagraphs(docx);
             if (paragraphs == null)
                 return Json(new { errorcode = 100 });
             UploadedDocument document = new UploadedDocument
             {
-                Docx = body.ToArray(),
+                Docx = docx,
                 Paragraphs = paragraphs.Where(p => p.Trim().Length > 0).ToList(),
                 To = request.QueryString["to"]
             };
@@ -156,9 +158,9 @@ namespace TranslationService
             });
         }
 
-        private byte[] Answer(HttpListenerRequest request, UploadedDocument document)
+        private byte[] Answer(string endpoint, HttpListenerRequest request, UploadedDocument document)
         {
-            switch (request.Url.AbsolutePath.Trim('/'))
+            switch (endpoint)
             {
                 case "page":
                     int page;
