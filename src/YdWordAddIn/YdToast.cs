@@ -40,6 +40,9 @@ namespace YdWordAddIn
             // Width is the text width plus 40 px at 96 DPI, scaled; 200 px of text at scale 1.5
             // gives 260.
             this.Width = messageSize.Width + (int)(40.0f * dpiScale);
+            // Height is the text height plus the two 16 px margin rows at 96 DPI, scaled; a
+            // 19 px line at scale 1.5 gives a 67 px client area.
+            this.ClientSize = new Size(this.ClientSize.Width, messageSize.Height + (int)(32.0f * dpiScale));
         }
 
         public static YdToast ShowToast(string strMsg, int interval)
