@@ -112,7 +112,8 @@ namespace YdWordAddIn.Tests
             Translate(window);
 
             m_session.Ui(() => Pane(window).GetPage("2"));
-            m_session.WaitFor(() => Regex.IsMatch(Output, "GET /page\\?key=\\w+&idx=2"), "page 2");
+            m_session.WaitFor(() => Regex.IsMatch(Output, "GET /page\\?key=\\w+&idx=2")
+                                    && !WordSession.Field<HttpQueryEngine>(WordSession.Ribbon, "m_QueryEngine").IsBusy, "page 2");
             m_session.Ui(() => Pane(window).GetPage("9"));
             m_session.WaitForToast(StringList.DocTransInvalidPageIdx);
 

@@ -20,9 +20,13 @@ namespace YdWordAddIn.Tests
             try
             {
                 DocumentWindow window = m_session.Open(m_session.MakeDocx("download.docx", "今天天气很好。"));
-                m_session.Click(window, "TranslateButton");
-                // The download keeps the query engine busy, so this translation is refused.
-                Assert.Equal(StringList.MbTranslating, m_session.MessageBoxText());
+                // The service writes each request to its log before it answers, so holding the log
+                // holds the download: it keeps the query engine busy, and this translation is refused.
+                lock (m_session.ServiceOutput)
+                {
+                    m_session.Click(window, "TranslateButton");
+                    Assert.Equal(StringList.MbTranslating, m_session.MessageBoxText());
+                }
                 m_session.WaitFor(() => WordSession.Item(window, "TranslateButton").Enabled, "the translate button enabled again");
                 Assert.True(File.Exists(Path.Combine(downloaded, "web", "index.html")));
                 Assert.Contains("GET /webfront?version=", m_session.ServiceOutput.ToString());

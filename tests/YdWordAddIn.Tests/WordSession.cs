@@ -37,20 +37,31 @@ namespace YdWordAddIn.Tests
             Service.Start();
             string firstDocument = MakeDocx("start.docx", "今天天气很好。", "我们去公园散步。");
             ManualResetEvent ready = new ManualResetEvent(false);
+            Exception failure = null;
             Thread thread = new Thread(() =>
             {
-                m_ui = new Control();
-                IntPtr handle = m_ui.Handle;
-                Word = new WordApplication();
-                Word.Start(new[] { firstDocument });
-                FirstWindow = (DocumentWindow)Application.OpenForms.Cast<Form>().Last();
+                try
+                {
+                    m_ui = new Control();
+                    IntPtr handle = m_ui.Handle;
+                    Word = new WordApplication();
+                    Word.Start(new[] { firstDocument });
+                    FirstWindow = (DocumentWindow)Application.OpenForms.Cast<Form>().Last();
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
                 ready.Set();
-                Application.Run();
+                if (failure == null)
+                    Application.Run();
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
             ready.WaitOne();
+            if (failure != null)
+                throw new InvalidOperationException("Word did not start", failure);
         }
 
         public static YdWordRibbonBar Ribbon
