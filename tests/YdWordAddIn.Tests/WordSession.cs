@@ -163,10 +163,9 @@ namespace YdWordAddIn.Tests
         /// </summary>
         public void WaitForToast(string message)
         {
-            Control label = null;
-            WaitFor(() => (label = Application.OpenForms.OfType<YdToast>().Where(t => t.Visible).Select(t => t.Controls.Find("YdToastMessage", true)[0])
-                                                   .FirstOrDefault(l => l.Text == message)) != null,
-                    "the toast " + message);
+            Control label = WaitFor(() => Application.OpenForms.OfType<YdToast>().Where(t => t.Visible).Select(t => t.Controls.Find("YdToastMessage", true)[0])
+                                                     .FirstOrDefault(l => l.Text == message),
+                                    "the toast " + message);
             // Mono draws no line that does not fit, so a label shorter than its font shows nothing.
             Assert.True(Ui(() => label.Height >= label.Font.Height), "the toast's text fits its label");
         }
