@@ -152,7 +152,7 @@ namespace YdWordAddIn
         {
             float scale = Globals.Ribbons.YdWordRibbonBar.GetDpiScale();
             // Zooms the page body by the same DPI factor the pane uses.
-            TranslateResultWnd.Document.Body.Style = string.Format("zoom:{0})", scale);
+            TranslateResultWnd.Document.Body.Style = string.Format("zoom:{0}", scale);
         }
 
         private void RetranslateButton_Click(object sender, EventArgs e)

@@ -355,18 +355,18 @@ namespace YdWordAddIn
             Microsoft.Office.Interop.Word.Document doc = Globals.YdWordAddIn.Application.ActiveDocument;
             string docText = doc.Range().Text;
             string docTextRep = docText.Replace("/", "");
-            MatchCollection reg = Regex.Matches(docText, curText);
+            MatchCollection reg = Regex.Matches(docText, Regex.Escape(curText));
             if (reg.Count == 0)
             {
-                reg = Regex.Matches(docTextRep, curText);
+                reg = Regex.Matches(docTextRep, Regex.Escape(curText));
                 if (reg.Count == 0)
                 {
                     string curTextRep = curText.Replace("(", "").Replace(")", "");
                     docText = doc.Range().Text.Replace("(", "").Replace(")", "");
-                    reg = Regex.Matches(docText, curTextRep);
+                    reg = Regex.Matches(docText, Regex.Escape(curTextRep));
                 }
             }
-            if (iTime >= 1)
+            if (iTime >= 1 && iTime <= reg.Count)
             {
                 int index = reg[iTime - 1].Index;
                 int last1 = Regex.Matches(doc.Range(0, index > 0 ? index + curText.Length : 1).Text, "/").Count;

@@ -107,7 +107,7 @@ namespace YdWordAddIn.Tests
         [Fact]
         public void PageScriptCallsFetchPagesAndSelectTheSourceText()
         {
-            string[] paragraphs = Enumerable.Range(1, 8).Select(i => "第" + i + "段。").Concat(new[] { "苹果很好吃。", "我喜欢香蕉。", "苹果很好吃。" }).ToArray();
+            string[] paragraphs = Enumerable.Range(1, 8).Select(i => "第" + i + "段。").Concat(new[] { "苹果很好吃。", "我喜欢香蕉。", "苹果很好吃。", "版本1x0。", "版本1.0。" }).ToArray();
             DocumentWindow window = m_session.Open(m_session.MakeDocx("long.docx", paragraphs));
             Translate(window);
 
@@ -121,6 +121,13 @@ namespace YdWordAddIn.Tests
             string text = m_session.Ui(() => window.DocumentText.Text);
             Assert.Equal(text.LastIndexOf("苹果很好吃。"), m_session.Ui(() => window.DocumentText.SelectionStart));
             Assert.Equal("苹果很好吃。", m_session.Ui(() => window.DocumentText.SelectedText));
+
+            // A third occurrence that is not there leaves the selection as it is.
+            m_session.Ui(() => Pane(window).doContrast("苹果很好吃。", "3"));
+            Assert.Equal(text.LastIndexOf("苹果很好吃。"), m_session.Ui(() => window.DocumentText.SelectionStart));
+            // The source text is found as it is written: its dot is no pattern.
+            m_session.Ui(() => Pane(window).doContrast("版本1.0。", "1"));
+            Assert.Equal(text.IndexOf("版本1.0。"), m_session.Ui(() => window.DocumentText.SelectionStart));
         }
 
         [Fact]
