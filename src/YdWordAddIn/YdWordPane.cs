@@ -99,20 +99,22 @@ namespace YdWordAddIn
 
         public void SelectFileAndExport()
         {
-            SaveFileDialog saveFileDialog = new SaveFileDialog();
-            string activeDocPath = Globals.YdWordAddIn.Application.ActiveDocument.FullName;
-            saveFileDialog.InitialDirectory = Path.GetDirectoryName(activeDocPath);
-            saveFileDialog.Filter = "word文档|*.docx";
-            // The default name is the document name plus StringList.ExportTail, e.g. "report" +
-            // tail + ".docx".
-            saveFileDialog.FileName = GetDefaultSaveName();
-            saveFileDialog.RestoreDirectory = true;
-            saveFileDialog.FilterIndex = 1;
-
-            if (saveFileDialog.ShowDialog() == DialogResult.OK)
+            using (SaveFileDialog saveFileDialog = new SaveFileDialog())
             {
-                // Runs only when the user confirms the dialog; cancelling exports nothing.
-                Globals.Ribbons.YdWordRibbonBar.Export(saveFileDialog.FileName);
+                string activeDocPath = Globals.YdWordAddIn.Application.ActiveDocument.FullName;
+                saveFileDialog.InitialDirectory = Path.GetDirectoryName(activeDocPath);
+                saveFileDialog.Filter = "word文档|*.docx";
+                // The default name is the document name plus StringList.ExportTail, e.g. "report" +
+                // tail + ".docx".
+                saveFileDialog.FileName = GetDefaultSaveName();
+                saveFileDialog.RestoreDirectory = true;
+                saveFileDialog.FilterIndex = 1;
+
+                if (saveFileDialog.ShowDialog() == DialogResult.OK)
+                {
+                    // Runs only when the user confirms the dialog; cancelling exports nothing.
+                    Globals.Ribbons.YdWordRibbonBar.Export(saveFileDialog.FileName);
+                }
             }
         }
 

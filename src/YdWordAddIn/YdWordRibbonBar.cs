@@ -504,6 +504,10 @@ namespace YdWordAddIn
                     freqByType["alphabet"]++;
                     freqByType["en"]++;
                 }
+                else if (ch < 32)
+                {
+                    // Paragraph marks, cell markers and tabs belong to no language
+                }
                 else if (IsFrenchChar(ch))
                 {
                     ++freqByType["alphabet"];
@@ -1110,6 +1114,7 @@ namespace YdWordAddIn
                     m_progress.Hide();
                     return;
                 }));
+                ReportError(-1);
             }
         }
 
@@ -1169,7 +1174,7 @@ namespace YdWordAddIn
         private void ReportError(int iError)
         {
             string strMsg = "";
-            if (iError == 100 || iError == 101 || iError == 105 || m_iUploadErrorCode == 900)
+            if (iError == 100 || iError == 101 || iError == 105 || iError == 900)
             {
                 strMsg = StringList.DocParseFailed;
             }
@@ -1228,8 +1233,10 @@ namespace YdWordAddIn
 
         public float GetDpiScale()
         {
-            Graphics currentGraphics = Graphics.FromHwnd(m_wordPane.Handle);
-            return currentGraphics.DpiX / 96.0f;
+            using (Graphics currentGraphics = Graphics.FromHwnd(m_wordPane.Handle))
+            {
+                return currentGraphics.DpiX / 96.0f;
+            }
         }
 
         /// <summary>
