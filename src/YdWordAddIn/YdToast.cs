@@ -23,8 +23,6 @@ namespace YdWordAddIn
         {
             InitializeComponent();
             m_timer = new Timer();
-
-            m_timer = new Timer();
             m_timer.Interval = life;
             // The timer is stopped first so the toast closes and leaves the pool only once.
             m_timer.Tick += (c, e) =>

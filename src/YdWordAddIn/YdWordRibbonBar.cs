@@ -55,8 +55,7 @@ namespace YdWordAddIn
 
         void OnOpenDocument(Microsoft.Office.Interop.Word.Document document)
         {
-            Globals.Factory.GetVstoObject(
-                (Microsoft.Office.Interop.Word._Document)Globals.YdWordAddIn.Application.ActiveDocument).
+            Globals.Factory.GetVstoObject(Globals.YdWordAddIn.Application.ActiveDocument).
                     WindowSize += OnDocumentWindowSizeChanged;
         }
 
@@ -482,8 +481,7 @@ namespace YdWordAddIn
 
         private bool IsFrenchChar(char ch)
         {
-            int index = g_frenchChar.IndexOf(ch);
-            return index >= 0;
+            return g_frenchChar.IndexOf(ch) >= 0;
         }
 
         private string GetDocumentLang()
