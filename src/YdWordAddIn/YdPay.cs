@@ -62,7 +62,7 @@ namespace YdWordAddIn
 
         private void PayCloseButton_Click(object sender, EventArgs e)
         {
-            Lock.AcquireWriterLock(-1);
+            Lock.AcquireWriterLock(Timeout.Infinite);
             try
             {
                 Globals.Ribbons.YdWordRibbonBar.PayWinClosed = true;

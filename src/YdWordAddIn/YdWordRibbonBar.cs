@@ -903,7 +903,7 @@ namespace YdWordAddIn
         /// <param name="strJson"></param>
         private void ProcessPayStatus(string strJson)
         {
-            m_pay.Lock.AcquireReaderLock(-1);
+            m_pay.Lock.AcquireReaderLock(System.Threading.Timeout.Infinite);
             if (PayWinClosed)
             {
                 m_pay.Lock.ReleaseReaderLock();
@@ -964,7 +964,7 @@ namespace YdWordAddIn
             {
                 string qrCode = reader.GetValue("qrcode").ToString();
                 string strCost = reader.GetValue("cost").ToString();
-                m_pay.Lock.AcquireReaderLock(-1);
+                m_pay.Lock.AcquireReaderLock(System.Threading.Timeout.Infinite);
                 if (!PayWinClosed)
                 {
                     m_pay.Invoke(new MethodInvoker(() =>
