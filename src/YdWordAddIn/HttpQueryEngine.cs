@@ -67,7 +67,7 @@ namespace YoudaoQuery
         }
 
         /// <summary>
-        /// Downloads the web front as a zip into the last folder GetWebResouceDir looks in.
+        /// Downloads the web front as a zip into the last folder GetWebResourceDir looks in.
         /// </summary>
         public void UpdateWebFrontAsync(string strVersion)
         {

@@ -54,7 +54,7 @@ namespace YdWordAddIn
             });
         }
 
-        public void AddResutParagraph(string jsonText)
+        public void AddResultParagraph(string jsonText)
         {
             CallJsFunc("AddParagraph", new string[] { jsonText });
         }

@@ -83,7 +83,7 @@ namespace YdWordAddIn
 
         void ReloadWebFront_Click(object sender, RibbonControlEventArgs e)
         {
-            string dir = GetWebResouceDir();
+            string dir = GetWebResourceDir();
             if (!String.IsNullOrEmpty(dir))
             {
                 string url = Path.Combine(dir, StringList.WebResourceLocation);
@@ -146,13 +146,13 @@ namespace YdWordAddIn
             this.TranslateButton = this.Factory.CreateRibbonButton();
             this.ReloadWebFront = this.Factory.CreateRibbonButton();
             this.DebugCheckBox = this.Factory.CreateRibbonCheckBox();
-            this.YdEntryTable = this.Factory.CreateRibbonTab();
+            this.YdEntryTab = this.Factory.CreateRibbonTab();
             this.EntryGroup = this.Factory.CreateRibbonGroup();
             this.YdEntryButton = this.Factory.CreateRibbonButton();
             this.YdWordBar.SuspendLayout();
             this.LangGroup.SuspendLayout();
             this.TransGroup.SuspendLayout();
-            this.YdEntryTable.SuspendLayout();
+            this.YdEntryTab.SuspendLayout();
             this.EntryGroup.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -296,13 +296,13 @@ namespace YdWordAddIn
             this.DebugCheckBox.Name = "DebugCheckBox";
             this.DebugCheckBox.Click += new RibbonControlEventHandler(this.DebugCheckBox_Click);
             // 
-            // YdEntryTable
+            // YdEntryTab
             // 
-            this.YdEntryTable.ControlId.ControlIdType = Microsoft.Office.Tools.Ribbon.RibbonControlIdType.Office;
-            this.YdEntryTable.ControlId.OfficeId = "TabHome";
-            this.YdEntryTable.Groups.Add(this.EntryGroup);
-            this.YdEntryTable.Label = "TabHome";
-            this.YdEntryTable.Name = "YdEntryTable";
+            this.YdEntryTab.ControlId.ControlIdType = Microsoft.Office.Tools.Ribbon.RibbonControlIdType.Office;
+            this.YdEntryTab.ControlId.OfficeId = "TabHome";
+            this.YdEntryTab.Groups.Add(this.EntryGroup);
+            this.YdEntryTab.Label = "TabHome";
+            this.YdEntryTab.Name = "YdEntryTab";
             // 
             // EntryGroup
             // 
@@ -324,7 +324,7 @@ namespace YdWordAddIn
             this.Name = "YdWordRibbonBar";
             this.RibbonType = "Microsoft.Word.Document";
             this.Tabs.Add(this.YdWordBar);
-            this.Tabs.Add(this.YdEntryTable);
+            this.Tabs.Add(this.YdEntryTab);
             this.Load += new RibbonUIEventHandler(YdWordRibbonBar_Load);
             this.YdWordBar.ResumeLayout(false);
             this.YdWordBar.PerformLayout();
@@ -332,8 +332,8 @@ namespace YdWordAddIn
             this.LangGroup.PerformLayout();
             this.TransGroup.ResumeLayout(false);
             this.TransGroup.PerformLayout();
-            this.YdEntryTable.ResumeLayout(false);
-            this.YdEntryTable.PerformLayout();
+            this.YdEntryTab.ResumeLayout(false);
+            this.YdEntryTab.PerformLayout();
             this.EntryGroup.ResumeLayout(false);
             this.EntryGroup.PerformLayout();
             this.ResumeLayout(false);
@@ -368,9 +368,9 @@ namespace YdWordAddIn
             if (iTime >= 1 && iTime <= reg.Count)
             {
                 int index = reg[iTime - 1].Index;
-                int last1 = Regex.Matches(doc.Range(0, index > 0 ? index + curText.Length : 1).Text, "/").Count;
-                int last2 = Regex.Matches(doc.Range(0, index > 0 ? index : 1).Text, "\r\a").Count;
-                doc.Range(index - last2, index + curText.Length + last1 - last2).Select();
+                int slashCount = Regex.Matches(doc.Range(0, index > 0 ? index + curText.Length : 1).Text, "/").Count;
+                int cellEndCount = Regex.Matches(doc.Range(0, index > 0 ? index : 1).Text, "\r\a").Count;
+                doc.Range(index - cellEndCount, index + curText.Length + slashCount - cellEndCount).Select();
             }
         }
 
@@ -546,19 +546,19 @@ namespace YdWordAddIn
             if (freqByType["cjk"] > 0)
             {
                 float ratio = 0.1f;
-                float strjFreq = 1.0f * freqByType["ja"] / freqByType["cjk"];
-                float strkFreq = 1.0f * freqByType["ko"] / freqByType["cjk"];
-                if (strjFreq > ratio && strkFreq < ratio)
+                float jaFreq = 1.0f * freqByType["ja"] / freqByType["cjk"];
+                float koFreq = 1.0f * freqByType["ko"] / freqByType["cjk"];
+                if (jaFreq > ratio && koFreq < ratio)
                 {
                     return "ja";
                 }
-                else if (strjFreq < ratio && strkFreq > ratio)
+                else if (jaFreq < ratio && koFreq > ratio)
                 {
                     return "ko";
                 }
-                else if (strjFreq > ratio && strkFreq > ratio)
+                else if (jaFreq > ratio && koFreq > ratio)
                 {
-                    if (strjFreq > strkFreq)
+                    if (jaFreq > koFreq)
                         return "ja";
                     else
                         return "ko";
@@ -1150,7 +1150,7 @@ namespace YdWordAddIn
         }
 
         /// <summary>
-        /// Check errorcode and printstatus
+        /// Check errorcode and docstatus
         /// </summary>
         private bool IsPayed(string strJson, ref int errCode)
         {
@@ -1162,8 +1162,8 @@ namespace YdWordAddIn
             errCode = int.Parse(reader.GetValue("errorcode").ToString());
             if (errCode != 0)
                 return false;
-            int printStatus = int.Parse(reader.GetValue("docstatus").ToString());
-            return printStatus == 805;
+            int docStatus = int.Parse(reader.GetValue("docstatus").ToString());
+            return docStatus == 805;
         }
 
         /// <summary>
@@ -1240,7 +1240,7 @@ namespace YdWordAddIn
         /// <summary>
         /// 获取网址资源存放目录，获取失败返回空字符串
         /// </summary>
-        public string GetWebResouceDir()
+        public string GetWebResourceDir()
         {
             Uri uri = new Uri(Assembly.GetExecutingAssembly().CodeBase);
             string path = Path.GetDirectoryName(HttpUtility.UrlDecode(uri.AbsolutePath));
@@ -1301,7 +1301,7 @@ namespace YdWordAddIn
                 m_translateResultPane.Visible = false;
                 m_translateResultPane.VisibleChanged += new EventHandler(TranslateResultPane_VisibleChanged);
                 m_wordPane.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-                string strDir = GetWebResouceDir();
+                string strDir = GetWebResourceDir();
                 if (!String.IsNullOrEmpty(strDir))
                 {
                     string url = Path.Combine(strDir, StringList.WebResourceLocation);
@@ -1404,7 +1404,7 @@ namespace YdWordAddIn
         private RibbonToggleButton LangKoToCnButton;
         private RibbonToggleButton LangCnToKoButton;
         private RibbonGroup TransGroup;
-        private RibbonTab YdEntryTable;
+        private RibbonTab YdEntryTab;
         private RibbonGroup EntryGroup;
         private RibbonButton YdEntryButton;
         private RibbonButton ReloadWebFront;
