@@ -631,7 +631,6 @@ namespace YdWordAddIn
                     {
                         m_progress.SetInfo(StringList.Uploading);
                     }
-                    return;
                 }));
                 m_progress.Invoke(new MethodInvoker(() =>
                 {
@@ -639,14 +638,12 @@ namespace YdWordAddIn
                     {
                         m_progress.ShowDialog();
                     }
-                    return;
                 }));
             }
             int percentage = (int)((e.BytesSent * 1.0f / e.TotalBytesToSend) * 100.0f);
             m_progress.Invoke(new MethodInvoker(() =>
             {
                 m_progress.SetProgress(percentage);
-                return;
             }));
         }
 
@@ -659,7 +656,6 @@ namespace YdWordAddIn
                 m_wordPane.Invoke(new MethodInvoker(() =>
                 {
                     YdToast.ShowToast(StringList.NetworkErrorMsg, 2000);
-                    return;
                 }));
                 return;
             }
@@ -676,12 +672,10 @@ namespace YdWordAddIn
                     m_progress.Invoke(new MethodInvoker(() =>
                     {
                         m_progress.SetInfo(StringList.GettingResult);
-                        return;
                     }));
                     m_progress.Invoke(new MethodInvoker(() =>
                     {
                         m_progress.SetProgress(0);
-                        return;
                     }));
                 }
             }
@@ -694,7 +688,6 @@ namespace YdWordAddIn
                 m_progress.Invoke(new MethodInvoker(() =>
                 {
                     m_progress.Hide();
-                    return;
                 }));
             }
         }
@@ -713,7 +706,6 @@ namespace YdWordAddIn
                     m_progress.Invoke(new MethodInvoker(() =>
                     {
                         m_progress.SetProgress(percentage);
-                        return;
                     }));
                 }
             }
@@ -726,19 +718,16 @@ namespace YdWordAddIn
                 m_pay.Invoke(new MethodInvoker(() =>
                 {
                     m_pay.Hide();
-                    return;
                 }));
                 m_progress.Invoke(new MethodInvoker(() =>
                 {
                     m_progress.Hide();
-                    return;
                 }));
                 if (e.Error != null)
                 {
                     m_wordPane.Invoke(new MethodInvoker(() =>
                     {
                         YdToast.ShowToast(StringList.NetworkErrorMsg, 2000);
-                        return;
                     }));
                 }
                 return;
@@ -826,7 +815,6 @@ namespace YdWordAddIn
                     {
                         m_wordPane.SetPage(pageIdx, strJson);
                         m_translateResultPane.Visible = true;
-                        return;
                     }));
                     return;
                 }
@@ -839,7 +827,6 @@ namespace YdWordAddIn
                     m_progress.Invoke(new MethodInvoker(() =>
                     {
                         m_progress.Hide();
-                        return;
                     }));
                 }
             }
@@ -873,12 +860,10 @@ namespace YdWordAddIn
                     m_progress.Invoke(new MethodInvoker(() =>
                     {
                         m_progress.Hide();
-                        return;
                     }));
                     m_wordPane.Invoke(new MethodInvoker(() =>
                     {
                         m_wordPane.NotifyExportStatus(StringList.ExportSuccess, true);
-                        return;
                     }));
                 }
                 else
@@ -890,7 +875,6 @@ namespace YdWordAddIn
                     m_progress.Invoke(new MethodInvoker(() =>
                     {
                         m_progress.Hide();
-                        return;
                     }));
                 }
             }
@@ -919,7 +903,6 @@ namespace YdWordAddIn
                         m_pay.Invoke(new MethodInvoker(() =>
                         {
                             m_pay.Hide();
-                            return;
                         }));
                         ReportError(errCode);
                     }
@@ -934,7 +917,6 @@ namespace YdWordAddIn
                             m_pay.Invoke(new MethodInvoker(() =>
                             {
                                 GetPayStatus();
-                                return;
                             }));
                         }
                     }
@@ -944,7 +926,6 @@ namespace YdWordAddIn
                 m_pay.Invoke(new MethodInvoker(() =>
                 {
                     m_pay.Hide();
-                    return;
                 }));
                 QueryProgress();
             }
@@ -970,22 +951,18 @@ namespace YdWordAddIn
                     m_pay.Invoke(new MethodInvoker(() =>
                     {
                         m_pay.SetQRImage(qrCode);
-                        return;
                     }));
                     m_pay.Invoke(new MethodInvoker(() =>
                     {
                         m_pay.SetDocumentName(Path.GetFileName(m_strCurFilePath));
-                        return;
                     }));
                     m_pay.Invoke(new MethodInvoker(() =>
                     {
                         m_pay.SetPrice(strCost);
-                        return;
                     }));
                     m_pay.Invoke(new MethodInvoker(() =>
                     {
                         GetPayStatus();
-                        return;
                     }));
                 }
                 m_pay.Lock.ReleaseReaderLock();
@@ -995,7 +972,6 @@ namespace YdWordAddIn
                 m_pay.Invoke(new MethodInvoker(() =>
                 {
                     m_pay.Hide();
-                    return;
                 }));
                 ReportError(errCode);
             }
@@ -1020,7 +996,6 @@ namespace YdWordAddIn
                     m_pay.Invoke(new MethodInvoker(() =>
                     {
                         m_pay.Hide();
-                        return;
                     }));
                     ReportError(errCode);
                 }
@@ -1030,7 +1005,6 @@ namespace YdWordAddIn
                 m_pay.Invoke(new MethodInvoker(() =>
                 {
                     m_pay.Hide();
-                    return;
                 }));
             }
         }
@@ -1067,13 +1041,11 @@ namespace YdWordAddIn
                                 m_pay.Invoke(new MethodInvoker(() =>
                                 {
                                     m_pay.Hide();
-                                    return;
                                 }));
                             }
                             m_wordPane.Invoke(new MethodInvoker(() =>
                             {
                                 m_wordPane.SelectFileAndExport();
-                                return;
                             }));
                         }
                         else if (progress >= 0)
@@ -1081,7 +1053,6 @@ namespace YdWordAddIn
                             m_progress.Invoke(new MethodInvoker(() =>
                             {
                                 m_progress.SetProgress(progress);
-                                return;
                             }));
                             QueryProgress();
                         }
@@ -1091,12 +1062,10 @@ namespace YdWordAddIn
                 m_pay.Invoke(new MethodInvoker(() =>
                 {
                     m_pay.Hide();
-                    return;
                 }));
                 m_progress.Invoke(new MethodInvoker(() =>
                 {
                     m_progress.Hide();
-                    return;
                 }));
                 ReportError(errCode);
             }
@@ -1105,12 +1074,10 @@ namespace YdWordAddIn
                 m_pay.Invoke(new MethodInvoker(() =>
                 {
                     m_pay.Hide();
-                    return;
                 }));
                 m_progress.Invoke(new MethodInvoker(() =>
                 {
                     m_progress.Hide();
-                    return;
                 }));
                 ReportError(-1);
             }
@@ -1139,7 +1106,6 @@ namespace YdWordAddIn
                         m_wordPane.OpenUrl(strIdxUrl);
                         TranslateButton.Enabled = true;
                     }
-                    return;
                 }));
             }
         }
@@ -1219,7 +1185,6 @@ namespace YdWordAddIn
             m_wordPane.Invoke(new MethodInvoker(() =>
             {
                 YdToast.ShowToast(strMsg, 2000);
-                return;
             }));
         }
 
@@ -1351,7 +1316,6 @@ namespace YdWordAddIn
                         m_wordPane.Invoke(new MethodInvoker(() =>
                         {
                             m_wordPane.SelectFileAndExport();
-                            return;
                         }));
                     }));
                 }
