@@ -20,8 +20,6 @@ namespace YdWordAddIn
 
     public partial class YdWordRibbonBar : Microsoft.Office.Tools.Ribbon.RibbonBase
     {
-        #region variables
-
         void YdWordRibbonBar_Load(object sender, RibbonUIEventArgs e)
         {
             m_curWindowWidth = 0;
@@ -339,8 +337,6 @@ namespace YdWordAddIn
             this.ResumeLayout(false);
 
         }
-
-        #endregion
 
         #endregion
 
